@@ -1,0 +1,442 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Missing-letter mode: two distinct letters of the word are hidden, seven tiles offer them with
+/// five decoys, and three wrong picks end the round.
+/// </summary>
+public class fivespelling : MonoBehaviour
+{
+	public List<string> Result = new List<string>();
+
+	private List<int> missingletterindexs = new List<int>();
+
+	private List<string> missings = new List<string>();
+
+	private List<string> answerrLetters = new List<string>();
+
+	private int adscounter;
+
+	public Image fillcircle;
+
+	public Image but1;
+
+	public Image but2;
+
+	public Image but3;
+
+	public Image but4;
+
+	public Image but5;
+
+	public Image but6;
+
+	public Image but7;
+
+	public Text finalscore5s;
+
+	public GameObject butone;
+
+	public GameObject butwo;
+
+	public GameObject butthree;
+
+	public GameObject butfour;
+
+	public GameObject butfive;
+
+	public GameObject butsix;
+
+	public GameObject butseven;
+
+	public Text Life;
+
+	private int Chance = 3;
+
+	public Text scores;
+
+	public Text Bestes;
+
+	public levels newlevels;
+
+	public Text[] alphabets;
+
+	public GameObject timeup;
+
+	public GameObject buttonsoff;
+
+	public GameObject danger;
+
+	public GameObject youwin;
+
+	public GameObject lost;
+
+	public Color[] mycolors;
+
+	public static int ak;
+
+	public static int bk;
+
+	public static string bestscoresfive;
+
+	[SerializeField]
+	private string[] AllAnswers;
+
+	[SerializeField]
+	private string alphabetx;
+
+	public Text[] displayed;
+
+	public fivesplbutt[] AllButtons;
+
+	public Text[] fivespelresres;
+
+	private int LetterIndex;
+
+	private int QuestionIndex;
+
+	private void Awake()
+	{
+		// Range's int upper bound is exclusive, so the last answer in AllAnswers is never picked.
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		this.timeup.SetActive(false);
+		this.buttonsoff.SetActive(true);
+		this.danger.SetActive(false);
+	}
+
+	private void Start()
+	{
+		this.adscounter = 0;
+		fivespelling.ak = 0;
+		this.StartANewGame();
+	}
+
+	private void Update()
+	{
+		print("ads counter " + this.adscounter);
+		this.scores.text = fivespelling.ak + string.Empty;
+		// bestscoresfive is used as the PlayerPrefs key; GetInt returns 0 when that key has never
+		// been saved.
+		fivespelling.bk = PlayerPrefs.GetInt(fivespelling.bestscoresfive);
+		this.Bestes.text = fivespelling.bk + " ";
+		this.Life.text = this.Chance + " ";
+	}
+
+	/// <summary>
+	/// Assumes each answer has at least two distinct letters and fits fivespelresres and displayed,
+	/// and that alphabetx has five letters left after removing the word's letters.
+	/// </summary>
+	private void StartANewGame()
+	{
+		this.adscounter++;
+		string text = this.AllAnswers[this.QuestionIndex];
+		for (int i = 0; i < text.Length; i++)
+		{
+			this.fivespelresres[i].text = text[i].ToString();
+		}
+		List<string> list = new List<string>();
+		string text2 = this.alphabetx;
+		for (int j = 0; j < text2.Length; j++)
+		{
+			list.Add(text2[j].ToString());
+		}
+		List<string> list2 = new List<string>();
+		foreach (char letter in text)
+		{
+			string text3 = letter.ToString();
+			if (!list2.Contains(text3))
+			{
+				list2.Add(text3);
+			}
+			// answerrLetters keeps every letter in order, duplicates included; it lets a picked
+			// letter be mapped back to a slot.
+			this.answerrLetters.Add(text3);
+		}
+		List<string> list3 = new List<string>();
+		int count = list2.Count;
+		for (int k = 0; k < count; k++)
+		{
+			// Removing the word's letters from the alphabet ensures no decoy is also a correct
+			// answer.
+			if (list.Contains(list2[k]))
+			{
+				list.Remove(list2[k]);
+			}
+		}
+		// Two distinct letters are hidden; list2 keeps the letters that stay visible.
+		for (int l = 0; l < 2; l++)
+		{
+			int index = UnityEngine.Random.Range(0, list2.Count);
+			list3.Add(list2[index]);
+			this.missings.Add(list2[index]);
+			list2.RemoveAt(index);
+		}
+		// list4 is the same list as list2, not a copy, so the Add below changes it.
+		List<string> list4 = list2;
+		for (int m = 0; m < 5; m++)
+		{
+			int index2 = UnityEngine.Random.Range(0, list.Count);
+			list3.Add(list[index2]);
+			list.RemoveAt(index2);
+		}
+		List<string> list5 = new List<string>();
+		int num = 0;
+		int count2 = list3.Count;
+		// Draws from list3 until it is empty, shuffling the two hidden letters and five decoys
+		// into one 2 + 5 = 7 order.
+		while (num < count2)
+		{
+			int index3 = UnityEngine.Random.Range(0, list3.Count);
+			list5.Add(list3[index3]);
+			list3.RemoveAt(index3);
+			num++;
+		}
+		// Needs AllButtons to hold at most seven tiles, matching the seven shuffled letters.
+		for (int n = 0; n < this.AllButtons.Length; n++)
+		{
+			this.AllButtons[n].SetButtonProperty(list5[n], 0);
+		}
+		int num2 = 0;
+		this.missingletterindexs.Clear();
+		foreach (char letter2 in text)
+		{
+			string strs = letter2.ToString();
+			string text5 = string.Empty;
+			// The first time a hidden letter appears it is blanked and then added to list4, so a
+			// repeat of it is shown. For LEVEL with E hidden, slot 1 is blank and slot 3 shows E.
+			if (list4.Contains(strs))
+			{
+				text5 = strs;
+			}
+			else
+			{
+				this.missingletterindexs.Add(num2);
+				list4.Add(strs);
+			}
+			this.displayed[num2].text = text5;
+			num2++;
+		}
+	}
+
+	private void ResetDisplay()
+	{
+		Text[] array = this.displayed;
+		foreach (Text text in array)
+		{
+			text.text = string.Empty;
+		}
+	}
+
+	public void GetmissingLetter(string letterz, int IDs)
+	{
+		// A tap always counts as a pick, even when it deselects a tile, so tapping a hidden letter
+		// twice costs a life.
+		if (this.missings.Contains(letterz))
+		{
+			// IndexOf gives the first occurrence, the slot that StartANewGame left blank.
+			int index = this.answerrLetters.IndexOf(letterz);
+			this.displayed[index].text = letterz;
+			this.missings.Remove(letterz);
+			if (this.missings.Count == 0)
+			{
+				base.StartCoroutine(this.waitingwin());
+			}
+		}
+		else
+		{
+			this.Chance--;
+			// Chance is checked for exactly 0, so it must start at 3 and drop by one each time.
+			if (this.Chance == 0)
+			{
+				base.StartCoroutine(this.waitinglose());
+			}
+		}
+	}
+
+	private IEnumerator waitingwin()
+	{
+		if (levels.sounders == 0)
+		{
+			levels.uWinOn = true;
+		}
+		this.youwin.SetActive(true);
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		ak++;
+		if (bk < ak)
+		{
+			bk = ak;
+			PlayerPrefs.SetInt(bestscoresfive, bk);
+		}
+		yield return new WaitForSeconds(1f);
+		// adscounter counts rounds started, so the rewarded-style ad comes after more than 14
+		// rounds.
+		if (adscounter > 14)
+		{
+			AdsCaller.showVideo = true;
+			adscounter = 0;
+		}
+		Result.Clear();
+		this.ResetDisplay();
+		this.missingletterindexs.Clear();
+		this.missings.Clear();
+		this.Chance = 3;
+		this.answerrLetters.Clear();
+		this.StartANewGame();
+		this.youwin.SetActive(false);
+		this.but1.color = this.mycolors[6];
+		this.butone.SetActive(true);
+		this.but2.color = this.mycolors[6];
+		this.butwo.SetActive(true);
+		this.but3.color = this.mycolors[6];
+		this.butthree.SetActive(true);
+		this.but4.color = this.mycolors[6];
+		this.butfour.SetActive(true);
+		this.but5.color = this.mycolors[6];
+		this.butfive.SetActive(true);
+		this.but6.color = this.mycolors[6];
+		this.butsix.SetActive(true);
+		this.but7.color = this.mycolors[6];
+		this.butseven.SetActive(true);
+	}
+
+	/// <summary>
+	/// On loss the score shown becomes the final score and the time-up panel opens; no new word is
+	/// started until retryies.
+	/// </summary>
+	private IEnumerator waitinglose()
+	{
+		this.newlevels.vibrateing();
+		if (levels.sounders == 0)
+		{
+			levels.uLoseOn = true;
+		}
+		this.lost.SetActive(true);
+		yield return new WaitForSeconds(1f);
+		// Shows an interstitial once two or more rounds have started since the last ad.
+		if (adscounter >= 2)
+		{
+			AdsCaller.showInterstitial = true;
+			adscounter = 0;
+		}
+		this.but1.color = this.mycolors[6];
+		this.butone.SetActive(true);
+		this.but2.color = this.mycolors[6];
+		this.butwo.SetActive(true);
+		this.but3.color = this.mycolors[6];
+		this.butthree.SetActive(true);
+		this.but4.color = this.mycolors[6];
+		this.butfour.SetActive(true);
+		this.but5.color = this.mycolors[6];
+		this.butfive.SetActive(true);
+		this.but6.color = this.mycolors[6];
+		this.butsix.SetActive(true);
+		this.but7.color = this.mycolors[6];
+		this.butseven.SetActive(true);
+		this.lost.SetActive(false);
+		this.timeup.SetActive(true);
+		this.missingletterindexs.Clear();
+		this.missings.Clear();
+		this.answerrLetters.Clear();
+		this.Chance = 3;
+		this.finalscore5s.text = this.scores.text;
+	}
+
+	public void butonel()
+	{
+		this.but1.color = this.mycolors[6];
+	}
+
+	public void buttwol()
+	{
+		this.but2.color = this.mycolors[6];
+	}
+
+	public void butthreel()
+	{
+		this.but3.color = this.mycolors[6];
+	}
+
+	public void butfourl()
+	{
+		this.but4.color = this.mycolors[6];
+	}
+
+	public void butfivel()
+	{
+		this.but5.color = this.mycolors[6];
+	}
+
+	public void butsixl()
+	{
+		this.but6.color = this.mycolors[6];
+	}
+
+	public void butsevenl()
+	{
+		this.but7.color = this.mycolors[6];
+	}
+
+	public void butoned()
+	{
+		this.but1.color = this.mycolors[5];
+		this.butone.SetActive(false);
+	}
+
+	public void buttwod()
+	{
+		this.but2.color = this.mycolors[5];
+		this.butwo.SetActive(false);
+	}
+
+	public void butthreed()
+	{
+		this.but3.color = this.mycolors[5];
+		this.butthree.SetActive(false);
+	}
+
+	public void butfourd()
+	{
+		this.but4.color = this.mycolors[5];
+		this.butfour.SetActive(false);
+	}
+
+	public void butfived()
+	{
+		this.but5.color = this.mycolors[5];
+		this.butfive.SetActive(false);
+	}
+
+	public void butsixd()
+	{
+		this.but6.color = this.mycolors[5];
+		this.butsix.SetActive(false);
+	}
+
+	public void butsevend()
+	{
+		this.but7.color = this.mycolors[5];
+		this.butseven.SetActive(false);
+	}
+
+	/// <summary>
+	/// Resets the score to zero and deals a new word; Chance and the letter lists were already
+	/// reset by waitinglose.
+	/// </summary>
+	public void retryies()
+	{
+		fivespelling.ak = 0;
+		this.Result.Clear();
+		this.ResetDisplay();
+		this.buttonsoff.SetActive(true);
+		this.youwin.SetActive(false);
+		this.timeup.SetActive(false);
+		this.but1.color = this.mycolors[6];
+		this.but2.color = this.mycolors[6];
+		this.but3.color = this.mycolors[6];
+		this.but4.color = this.mycolors[6];
+		this.StartANewGame();
+	}
+}
