@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Letter tile for a WSmanager mode. Each tap toggles the tile between picked and unpicked and
+/// Letter tile for the TimedGame mode. Each tap toggles the tile between picked and unpicked and
 /// passes the new state to the manager.
 /// </summary>
 public class ButtonScript : MonoBehaviour
@@ -15,7 +15,7 @@ public class ButtonScript : MonoBehaviour
 
 	public Text ButtonName;
 
-	public WSmanager WsManager;
+	public TimedGame WsManager;
 
 	private void Start()
 	{

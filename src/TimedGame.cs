@@ -183,4 +183,36 @@ public class TimedGame : MonoBehaviour
             danger.SetActive(false);
         }
     }
+    public void butonel()
+    {
+        ButtonImage1.color = mycolors[6];
+    }
+    public void buttwol()
+    {
+        ButtonImage2.color = mycolors[6];
+    }
+    public void butthreel()
+    {
+        ButtonImage3.color = mycolors[6];
+    }
+    public void butfourl()
+    {
+        ButtonImage4.color = mycolors[6];
+    }
+    public void butoned()
+    {
+        ButtonImage1.color = mycolors[5];
+    }
+    public void buttwod()
+    {
+        ButtonImage2.color = mycolors[5];
+    }
+    public void butthreed()
+    {
+        ButtonImage3.color = mycolors[5];
+    }
+    public void butfourd()
+    {
+        ButtonImage4.color = mycolors[5];
+    }
 }

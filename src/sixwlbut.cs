@@ -12,7 +12,7 @@ public class sixwlbut : MonoBehaviour
     public string Letter;
     public int ButtonID;
     public bool Clicked;
-    public LetterBoard Board;
+    public sixwl Board;
 	// Use this for initialization
 	void Start ()
     {
