@@ -80,7 +80,7 @@ public class fivespelling : MonoBehaviour
 
 	public static int bk;
 
-	public static string bestscoresfive;
+	public static string bestscoresfive = "bestscoresfivespelling";
 
 	[SerializeField]
 	private string[] AllAnswers;

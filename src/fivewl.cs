@@ -60,7 +60,7 @@ public class fivewl : MonoBehaviour
 
 	public static int bk;
 
-	public static string bestscoresfive;
+	public static string bestscoresfive = "bestscoresfive";
 
 	[SerializeField]
 	private string[] AllAnswers;

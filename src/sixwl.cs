@@ -14,7 +14,7 @@ public class sixwl : MonoBehaviour
 
     public static int ak;
     public static int bk;
-    public static string bestscoresfive;
+    public static string bestscoresfive = "bestscoressix";
 
     [SerializeField] private string[] AllAnswers;
 

@@ -53,7 +53,7 @@ public class spellinglvl : MonoBehaviour
     public Color[] mycolors; 
     public static int Score ; //scores
     public static int BestScore;
-    public static string  bestscoresfive;
+    public static string  bestscoresfive = "bestscoresspelling";
     private int Chance=4;
     List<string> answerrLetters = new List<string>();
 

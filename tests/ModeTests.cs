@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each play mode through the scene the host example loads, tapping tiles as a player does.
+/// </summary>
+public class ModeTests
+{
+    readonly StringWriter log = new StringWriter();
+
+    public ModeTests()
+    {
+        Console.SetError(log);
+        PlayerPrefs.DeleteAll();
+        levels.sounders = 0;
+    }
+
+    static GameScene Load(string mode, params string[] words)
+    {
+        GameScene scene = GameScene.Load(mode, words);
+        PlayerLoop.Frame(0f);
+        return scene;
+    }
+
+    static void Wait(float seconds)
+    {
+        for (int i = 0; i < seconds * 10; i++)
+        {
+            PlayerLoop.Frame(0.1f);
+        }
+    }
+
+    static string Letter(GameScene scene, int tile) => scene.tiles[tile].GetComponent<UnityEngine.UI.Text>().text;
+
+    static string Sorted(string letters) => new string(letters.ToUpper().OrderBy(c => c).ToArray());
+
+    static string TileLetters(GameScene scene) => string.Concat(scene.tiles.Select((t, k) => Letter(scene, k)));
+
+    // Taps, for each letter of the word in turn, a shown tile with that letter not tapped yet.
+    static void Spell(GameScene scene, string word)
+    {
+        bool[] tapped = new bool[scene.tiles.Count];
+        foreach (char c in word.ToUpper())
+        {
+            int tile = Enumerable.Range(0, tapped.Length).First(k => !tapped[k] && Letter(scene, k) == c.ToString() && scene.tiles[k].gameObject.activeInHierarchy);
+            tapped[tile] = true;
+            Assert.True(scene.Tap(tile));
+        }
+    }
+
+    [Theory]
+    [InlineData("fivewl", "apple", 3)]
+    [InlineData("sixwl", "planet", 5)]
+    public void Unscramble_WinScoresAndDeals_WrongReshuffles_TimeUpShowsFinalScoreAndAnswer_RetryStartsAtZero(string mode, string word, int points)
+    {
+        GameScene scene = Load(mode, word);
+        Spell(scene, word);
+        Assert.True(scene.IsOpen("youwin") && scene.IsOpen("animround"));
+        Wait(1.1f);
+        Assert.Contains("Sound: win", log.ToString());
+        Assert.False(scene.IsOpen("youwin"));
+        Assert.Equal(points.ToString(), scene.Shown("scores"));
+        Assert.Equal(Sorted(word), Sorted(TileLetters(scene)));
+        Assert.DoesNotContain("*", scene.Tiles());
+
+        Spell(scene, new string(word.Reverse().ToArray()));
+        Assert.True(scene.IsOpen("lost"));
+        Assert.Contains("Vibrate", log.ToString());
+        Wait(1.1f);
+        Assert.False(scene.IsOpen("lost"));
+        Assert.Equal(string.Join(" ", word.Select(c => "_")), scene.Shown("displayed"));
+        Assert.Equal(points.ToString(), scene.Shown("scores"));
+
+        Wait(50f);
+        Assert.True(scene.IsOpen("timeup"));
+        Assert.False(scene.IsOpen("buttonsoff"));
+        Assert.Equal("00:00", scene.Shown("timeText"));
+        Assert.Equal(points.ToString(), scene.Shown("finalscore" + word.Length));
+        Assert.Equal(string.Join(" ", word.ToCharArray()), scene.Shown(mode == "fivewl" ? "fivesres" : "sixres"));
+
+        Assert.True(scene.Retry());
+        PlayerLoop.Frame(0.1f);
+        Assert.False(scene.IsOpen("timeup"));
+        Assert.Equal("0", scene.Shown("scores"));
+        Assert.Equal(points.ToString(), scene.Shown("Bestes"));
+    }
+
+    [Theory]
+    [InlineData("fivespelling", "bread", 3, 1)]
+    [InlineData("spellinglvl", "planet", 4, 3)]
+    public void FillIn_RightPicksScore_WrongPicksCostLives_NoLivesShowsFinalScore_RetryStartsAtZero(string mode, string word, int lives, int points)
+    {
+        GameScene scene = Load(mode, word);
+        Assert.Equal(lives.ToString(), scene.Shown("Life"));
+        Assert.Equal(2, scene.Shown("displayed").Count(c => c == '_'));
+        int[] right = Enumerable.Range(0, scene.tiles.Count).Where(k => word.ToUpper().Contains(Letter(scene, k))).ToArray();
+        Assert.Equal(2, right.Length);
+        scene.Tap(right[0]);
+        Assert.Equal(1, scene.Shown("displayed").Count(c => c == '_'));
+        Assert.DoesNotContain(right[0] + 1 + ":", scene.Tiles());
+        scene.Tap(right[1]);
+        Assert.Equal(word, scene.Shown("displayed").Replace(" ", ""));
+        Assert.True(scene.IsOpen("youwin"));
+        Wait(1.1f);
+        Assert.Equal(points.ToString(), scene.Shown("scores"));
+        Assert.Equal(2, scene.Shown("displayed").Count(c => c == '_'));
+
+        int[] wrong = Enumerable.Range(0, scene.tiles.Count).Where(k => !word.ToUpper().Contains(Letter(scene, k))).ToArray();
+        scene.Tap(wrong[0]);
+        PlayerLoop.Frame(0f);
+        Assert.Equal((lives - 1).ToString(), scene.Shown("Life"));
+        foreach (int tile in wrong.Skip(1).Take(lives - 1))
+        {
+            scene.Tap(tile);
+        }
+        Assert.True(scene.IsOpen("lost"));
+        Assert.Contains("Vibrate", log.ToString());
+        Wait(1.1f);
+        Assert.True(scene.IsOpen("timeup"));
+        Assert.Equal(points.ToString(), scene.Shown(mode == "fivespelling" ? "finalscore5s" : "finalscore6s"));
+
+        Assert.True(scene.Retry());
+        PlayerLoop.Frame(0.1f);
+        Assert.False(scene.IsOpen("timeup"));
+        Assert.Equal("0", scene.Shown("scores"));
+        Assert.Equal(lives.ToString(), scene.Shown("Life"));
+    }
+
+    [Fact]
+    public void TimedGame_WinScoresAndDealsTheNextWord_WrongShowsLost_TimeUpClosesTheTiles()
+    {
+        GameScene scene = Load("TimedGame", "word", "game");
+        Spell(scene, "word");
+        Assert.True(scene.IsOpen("youwin"));
+        Wait(1.1f);
+        Assert.False(scene.IsOpen("youwin"));
+        Assert.Equal("1", scene.Shown("scores"));
+        Assert.Equal(Sorted("game"), Sorted(TileLetters(scene)));
+
+        Spell(scene, "emag");
+        Assert.True(scene.IsOpen("lost"));
+        Wait(1.1f);
+        Assert.False(scene.IsOpen("lost"));
+
+        Wait(4f);
+        Assert.False(scene.IsOpen("danger"));
+        Wait(22f);
+        Assert.True(scene.IsOpen("danger"));
+        Wait(6f);
+        Assert.True(scene.IsOpen("timeup"));
+        Assert.False(scene.IsOpen("buttonsoff") || scene.IsOpen("danger"));
+        Assert.Equal("00:00", scene.Shown("timeText"));
+    }
+
+    [Fact]
+    public void BestScore_IsKeptPerMode()
+    {
+        (string mode, string word, int points)[] modes = { ("fivewl", "apple", 3), ("sixwl", "planet", 5), ("fivespelling", "bread", 1), ("spellinglvl", "garden", 3) };
+        foreach (var (mode, word, points) in modes)
+        {
+            GameScene scene = Load(mode, word);
+            Spell(scene, mode.Contains("spell") ? string.Concat(word.Distinct().Where(c => TileLetters(scene).Contains(char.ToUpper(c)))) : word);
+            Wait(1.1f);
+        }
+        foreach (var (mode, word, points) in modes)
+        {
+            Assert.Equal(points.ToString(), Load(mode, word).Shown("Bestes"));
+        }
+    }
+}
