@@ -41,15 +41,18 @@ public class TimedGame : MonoBehaviour
         string Bnswer = AllAnswers[QuestionIndex];
         List<int> gridposition = new List<int>() { 0, 1, 2, 3 };
         List<int> bettons = new List<int>();
-        int randIndex = Random.Range(0, gridposition.Count);
-        int randVal = gridposition[randIndex];
-        gridposition.RemoveAt(randIndex);
-        bettons.Add(randVal);
-        // Letters go onto buttons in word order. AllButtons must be at least as long as the
-        // answer.
+        for (int c = 0; c < 4; c++)
+        {
+            int randIndex = Random.Range(0, gridposition.Count);
+            int randVal = gridposition[randIndex];
+            gridposition.RemoveAt(randIndex);
+            bettons.Add(randVal);
+        }
+        // Letters go onto buttons in the shuffled order. AllButtons must be at least as long as
+        // the answer.
         for (int i = 0; i < Bnswer.Length; i++)
         {
-            AllButtons[i].SetButtonProperty(Bnswer[i].ToString(), 0);
+            AllButtons[i].SetButtonProperty(Bnswer[bettons[i]].ToString(), 0);
         }
     }
     private void ResetDisplay()

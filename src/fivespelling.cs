@@ -100,8 +100,8 @@ public class fivespelling : MonoBehaviour
 
 	private void Awake()
 	{
-		// Range's int upper bound is exclusive, so the last answer in AllAnswers is never picked.
-		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		// Range's int upper bound is exclusive, so every answer in AllAnswers can be picked.
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
 		this.timeup.SetActive(false);
 		this.buttonsoff.SetActive(true);
 		this.danger.SetActive(false);
@@ -263,7 +263,7 @@ public class fivespelling : MonoBehaviour
 			levels.uWinOn = true;
 		}
 		this.youwin.SetActive(true);
-		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
 		ak++;
 		if (bk < ak)
 		{

@@ -173,7 +173,7 @@ public class fivewl : MonoBehaviour
 		// again.
 		this.fillcircle.fillAmount += 12f;
 		this.time += 5f;
-		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
 		ak += 3;
 		if (bk < ak)
 		{
@@ -222,7 +222,7 @@ public class fivewl : MonoBehaviour
 
 	private void Awake()
 	{
-		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length - 1);
+		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
 		this.timeup.SetActive(false);
 		this.buttonsoff.SetActive(true);
 		this.danger.SetActive(false);
@@ -354,6 +354,7 @@ public class fivewl : MonoBehaviour
 		this.but2.color = this.mycolors[6];
 		this.but3.color = this.mycolors[6];
 		this.but4.color = this.mycolors[6];
+		this.but5.color = this.mycolors[6];
 		this.StartANewGame();
 	}
 }

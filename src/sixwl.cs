@@ -186,7 +186,7 @@ public class sixwl : MonoBehaviour
         fillcircle.fillAmount = fillcircle.fillAmount + 7;
 
         time = time + 4f;
-        QuestionIndex = Random.Range(0, AllAnswers.Length - 1);
+        QuestionIndex = Random.Range(0, AllAnswers.Length);
         ak = ak + 5;
 
         // The best score is saved only when this round's score passes it.
@@ -258,7 +258,7 @@ public class sixwl : MonoBehaviour
     {
 
 
-        QuestionIndex = Random.Range(0, AllAnswers.Length - 1);
+        QuestionIndex = Random.Range(0, AllAnswers.Length);
 
     
 

@@ -170,4 +170,36 @@ public class ModeTests
             Assert.Equal(points.ToString(), Load(mode, word).Shown("Bestes"));
         }
     }
+
+    [Fact]
+    public void Fivewl_DealsTheLastWordOfTheList()
+    {
+        GameScene scene = Load("fivewl", "apple", "grape");
+        string[] dealt = new string[20];
+        for (int i = 0; i < dealt.Length; i++)
+        {
+            dealt[i] = new[] { "apple", "grape" }.First(w => Sorted(w) == Sorted(TileLetters(scene)));
+            Spell(scene, dealt[i]);
+            Wait(1.1f);
+        }
+        Assert.Contains("grape", dealt);
+        Assert.Contains("apple", dealt);
+    }
+
+    [Fact]
+    public void TimedGame_ShufflesItsTiles()
+    {
+        Assert.Contains(Enumerable.Range(0, 20).Select(i => TileLetters(Load("TimedGame", "word"))), l => l != "WORD");
+    }
+
+    [Fact]
+    public void Fivewl_RetryUnpicksTileFive()
+    {
+        GameScene scene = Load("fivewl", "apple");
+        scene.Tap(4);
+        Assert.Contains("5:" + Letter(scene, 4) + "*", scene.Tiles());
+        Wait(50f);
+        scene.Retry();
+        Assert.DoesNotContain("*", scene.Tiles());
+    }
 }
