@@ -155,6 +155,47 @@ public class ModeTests
         Assert.Equal("00:00", scene.Shown("timeText"));
     }
 
+    // The missing letters' tiles of a fill-in mode, in the word's order.
+    static string Missing(GameScene scene, string word) => string.Concat(word.Distinct().Where(c => TileLetters(scene).Contains(char.ToUpper(c))));
+
+    int Count(string line) => log.ToString().Split(line).Length - 1;
+
+    [Fact]
+    public void Modes_AskForSoundsAndAdsByTheirRules()
+    {
+        GameScene scene = Load("fivewl", "apple");
+        levels.sounders = 1;
+        scene.Tap(0);
+        Wait(0.2f);
+        Assert.Equal(0, Count("Sound: click"));
+        levels.sounders = 0;
+        scene.Tap(0);
+        Wait(0.2f);
+        Assert.Equal(1, Count("Sound: click"));
+        for (int i = 0; i < 2; i++)
+        {
+            Wait(50f);
+            scene.Retry();
+        }
+        Assert.Equal(0, Count("InterstitialAd shown"));
+        Wait(50f);
+        Assert.Equal(1, Count("InterstitialAd shown"));
+
+        scene = Load("fivespelling", "bread");
+        for (int i = 0; i < 16; i++)
+        {
+            Spell(scene, Missing(scene, "bread"));
+            Wait(1.1f);
+            Assert.Equal(i < 14 ? 0 : 1, Count("Unity Ads shown"));
+        }
+        foreach (int tile in Enumerable.Range(0, 7).Where(k => !"BREAD".Contains(Letter(scene, k))).Take(3))
+        {
+            scene.Tap(tile);
+        }
+        Wait(1.1f);
+        Assert.Equal(2, Count("InterstitialAd shown"));
+    }
+
     [Fact]
     public void BestScore_IsKeptPerMode()
     {
@@ -162,7 +203,7 @@ public class ModeTests
         foreach (var (mode, word, points) in modes)
         {
             GameScene scene = Load(mode, word);
-            Spell(scene, mode.Contains("spell") ? string.Concat(word.Distinct().Where(c => TileLetters(scene).Contains(char.ToUpper(c)))) : word);
+            Spell(scene, mode.Contains("spell") ? Missing(scene, word) : word);
             Wait(1.1f);
         }
         foreach (var (mode, word, points) in modes)
