@@ -4,14 +4,17 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// The game and the engine keep static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
-/// Each play mode through the scene the host example loads, tapping tiles as a player does.
+/// The game through the scenes the host example loads, tapping tiles as a player does.
 /// </summary>
-public class ModeTests
+public class GameTests
 {
     readonly StringWriter log = new StringWriter();
 
-    public ModeTests()
+    public GameTests()
     {
         Console.SetError(log);
         PlayerPrefs.DeleteAll();
@@ -49,6 +52,45 @@ public class ModeTests
             tapped[tile] = true;
             Assert.True(scene.Tap(tile));
         }
+    }
+
+    int Count(string line) => log.ToString().Split(line).Length - 1;
+
+    [Fact]
+    public void Ads_BannerAndInterstitialAtStart_ShowInterstitialLoadsAnother_WatchSetsWatched()
+    {
+        AdsCaller.watched = false;
+        Load("fivewl", "apple");
+        Assert.Equal(1, Count("BannerView shown: banner-unit"));
+        Assert.Equal(1, Count("HandleInterstitialLoaded"));
+
+        AdsCaller.showInterstitial = true;
+        PlayerLoop.Frame(0.1f);
+        Assert.Equal(1, Count("InterstitialAd shown: interstitial-unit"));
+        Assert.Equal(2, Count("HandleInterstitialLoaded"));
+        Assert.False(AdsCaller.showInterstitial);
+
+        AdsCaller.watch = true;
+        PlayerLoop.Frame(0.1f);
+        Assert.Equal(1, Count("Unity Ads shown: rewardedVideo"));
+        Assert.True(AdsCaller.watched);
+        Assert.False(AdsCaller.watch);
+    }
+
+    [Fact]
+    public void Levels_PlaysEachRequestedSoundOnce_AndVibrates()
+    {
+        fivewl mode = (fivewl)Load("fivewl", "apple").mode;
+        levels.isClkOn = levels.uWinOn = levels.uLoseOn = true;
+        PlayerLoop.Frame(0.1f);
+        PlayerLoop.Frame(0.1f);
+        Assert.Equal(1, Count("Sound: click"));
+        Assert.Equal(1, Count("Sound: win"));
+        Assert.Equal(1, Count("Sound: lose"));
+        Assert.False(levels.isClkOn || levels.uWinOn || levels.uLoseOn);
+
+        mode.newlevels.vibrateing();
+        Assert.Equal(1, Count("Vibrate"));
     }
 
     [Theory]
@@ -157,8 +199,6 @@ public class ModeTests
 
     // The missing letters' tiles of a fill-in mode, in the word's order.
     static string Missing(GameScene scene, string word) => string.Concat(word.Distinct().Where(c => TileLetters(scene).Contains(char.ToUpper(c))));
-
-    int Count(string line) => log.ToString().Split(line).Length - 1;
 
     [Fact]
     public void Modes_AskForSoundsAndAdsByTheirRules()
