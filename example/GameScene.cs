@@ -163,7 +163,7 @@ public class GameScene
 
     public string Screen()
     {
-        IEnumerable<string> lines = texts.Select(t => t.gameObject.name).Distinct().Where(n => Shown(n) != null).Select(n => n + ": " + Shown(n));
+        IEnumerable<string> lines = texts.Select(t => t.gameObject.name).Distinct().Select(n => (n, shown: Shown(n))).Where(t => t.shown != null).Select(t => t.n + ": " + t.shown);
         return string.Join(Environment.NewLine, lines.Append("tiles: " + Tiles()).Append("open: " + OpenPanels()).Prepend("----"));
     }
 }

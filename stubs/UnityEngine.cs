@@ -125,8 +125,6 @@ namespace UnityEngine
             PlayerLoop.objects.Add(this);
         }
 
-        public bool activeSelf => active;
-
         // A closed panel hides all that it holds.
         public bool activeInHierarchy => active && (parent == null || parent.activeInHierarchy);
 

@@ -54,6 +54,14 @@ public class GameTests
         }
     }
 
+    static void RetryStartsAtZero(GameScene scene)
+    {
+        Assert.True(scene.Retry());
+        PlayerLoop.Frame(0.1f);
+        Assert.False(scene.IsOpen("timeup"));
+        Assert.Equal("0", scene.Shown("scores"));
+    }
+
     int Count(string line) => log.ToString().Split(line).Length - 1;
 
     [Fact]
@@ -123,10 +131,7 @@ public class GameTests
         Assert.Equal(points.ToString(), scene.Shown("finalscore" + word.Length));
         Assert.Equal(string.Join(" ", word.ToCharArray()), scene.Shown(mode == "fivewl" ? "fivesres" : "sixres"));
 
-        Assert.True(scene.Retry());
-        PlayerLoop.Frame(0.1f);
-        Assert.False(scene.IsOpen("timeup"));
-        Assert.Equal("0", scene.Shown("scores"));
+        RetryStartsAtZero(scene);
         Assert.Equal(points.ToString(), scene.Shown("Bestes"));
     }
 
@@ -164,10 +169,7 @@ public class GameTests
         Assert.True(scene.IsOpen("timeup"));
         Assert.Equal(points.ToString(), scene.Shown(mode == "fivespelling" ? "finalscore5s" : "finalscore6s"));
 
-        Assert.True(scene.Retry());
-        PlayerLoop.Frame(0.1f);
-        Assert.False(scene.IsOpen("timeup"));
-        Assert.Equal("0", scene.Shown("scores"));
+        RetryStartsAtZero(scene);
         Assert.Equal(lives.ToString(), scene.Shown("Life"));
     }
 
