@@ -171,7 +171,7 @@ public class spellinglvl : MonoBehaviour
     }
     private void ResetDisplay()
     {
-        foreach (Text t in displayed)
+        foreach (Text t in displayed.Concat(spellres))
         {
             t.text = string.Empty;
         }
@@ -229,6 +229,7 @@ public class spellinglvl : MonoBehaviour
         missings.Clear();
         Chance = 4;
         answerrLetters.Clear();
+        ResetDisplay();
         StartANewGame();
         youwin.SetActive(false);
         // Restores all eight buttons to colour 6 and makes them active. mycolors needs at least

@@ -174,6 +174,19 @@ public class GameTests
     }
 
     [Fact]
+    public void Spellinglvl_AShorterWordLeavesNoLetterOfTheLongerOne()
+    {
+        GameScene scene = Load("spellinglvl", "planet", "sock");
+        for (int i = 0; i < 40; i++)
+        {
+            string word = scene.Shown("displayed").Any(c => "sock".Contains(c)) ? "sock" : "planet";
+            Assert.All(scene.Shown("displayed").Split(' ').Skip(word.Length), slot => Assert.Equal("_", slot));
+            Spell(scene, Missing(scene, word));
+            Wait(1.1f);
+        }
+    }
+
+    [Fact]
     public void TimedGame_WinScoresAndDealsTheNextWord_WrongShowsLost_TimeUpClosesTheTiles()
     {
         GameScene scene = Load("TimedGame", "word", "game");
