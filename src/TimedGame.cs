@@ -115,8 +115,9 @@ public class TimedGame : MonoBehaviour
         // until the next frame.
         fillcircle.fillAmount = fillcircle.fillAmount + 12;
         time = time + 4;
-        // Answers are used in order from index 0, and each win advances the index by one.
-        QuestionIndex++;
+        // Answers are used in order from index 0, and each win advances the index by one, back to 0
+        // after the last.
+        QuestionIndex = (QuestionIndex + 1) % AllAnswers.Length;
         ak++;
         // ak rises by one per win, so bk always ends equal to ak. Neither is saved.
         if(bk < ak)
@@ -132,6 +133,10 @@ public class TimedGame : MonoBehaviour
         yield return new WaitForSeconds(1f);
         youwin.SetActive(false);
         StartANewGame();      
+        ButtonImage1.color = mycolors[6];
+        ButtonImage2.color = mycolors[6];
+        ButtonImage3.color = mycolors[6];
+        ButtonImage4.color = mycolors[6];
     }
     
     IEnumerator waitinglose()
@@ -166,6 +171,10 @@ public class TimedGame : MonoBehaviour
             if (time <= 5)
             {
                 danger.SetActive(true);
+            }
+            else
+            {
+                danger.SetActive(false);
             }
         }
         scores.text = ak + " ";

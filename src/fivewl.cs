@@ -250,6 +250,10 @@ public class fivewl : MonoBehaviour
 			{
 				this.danger.SetActive(true);
 			}
+			else
+			{
+				this.danger.SetActive(false);
+			}
 		}
 		this.scores.text = fivewl.ak + string.Empty;
 		fivewl.bk = PlayerPrefs.GetInt(fivewl.bestscoresfive);

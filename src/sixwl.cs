@@ -302,6 +302,10 @@ public class sixwl : MonoBehaviour
 
 
             }
+            else
+            {
+                danger.SetActive(false);
+            }
 
 
 

@@ -124,15 +124,23 @@ public class GameTests
         Assert.Equal(string.Join(" ", word.Select(c => "_")), scene.Shown("displayed"));
         Assert.Equal(points.ToString(), scene.Shown("scores"));
 
+        while (!scene.IsOpen("danger"))
+        {
+            PlayerLoop.Frame(0.1f);
+        }
+        Spell(scene, word);
+        Wait(1.1f);
+        Assert.False(scene.IsOpen("danger"));
+
         Wait(50f);
         Assert.True(scene.IsOpen("timeup"));
         Assert.False(scene.IsOpen("buttonsoff"));
         Assert.Equal("00:00", scene.Shown("timeText"));
-        Assert.Equal(points.ToString(), scene.Shown("finalscore" + word.Length));
+        Assert.Equal((2 * points).ToString(), scene.Shown("finalscore" + word.Length));
         Assert.Equal(string.Join(" ", word.ToCharArray()), scene.Shown(mode == "fivewl" ? "fivesres" : "sixres"));
 
         RetryStartsAtZero(scene);
-        Assert.Equal(points.ToString(), scene.Shown("Bestes"));
+        Assert.Equal((2 * points).ToString(), scene.Shown("Bestes"));
     }
 
     [Theory]
@@ -196,16 +204,24 @@ public class GameTests
         Assert.False(scene.IsOpen("youwin"));
         Assert.Equal("1", scene.Shown("scores"));
         Assert.Equal(Sorted("game"), Sorted(TileLetters(scene)));
+        Assert.DoesNotContain("*", scene.Tiles());
 
         Spell(scene, "emag");
         Assert.True(scene.IsOpen("lost"));
         Wait(1.1f);
         Assert.False(scene.IsOpen("lost"));
+        // The wrong guess stays picked until the player taps its tiles again.
+        Spell(scene, "emag");
 
         Wait(4f);
         Assert.False(scene.IsOpen("danger"));
-        Wait(22f);
+        Wait(21f);
         Assert.True(scene.IsOpen("danger"));
+        // After the last word the list starts again, and the win's 4 seconds end the danger.
+        Spell(scene, "game");
+        Wait(1.1f);
+        Assert.Equal(Sorted("word"), Sorted(TileLetters(scene)));
+        Assert.False(scene.IsOpen("danger"));
         Wait(6f);
         Assert.True(scene.IsOpen("timeup"));
         Assert.False(scene.IsOpen("buttonsoff") || scene.IsOpen("danger"));
