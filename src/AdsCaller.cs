@@ -43,8 +43,7 @@ public class AdsCaller : MonoBehaviour
 	private void Start()
 	{
 		this.scene = SceneManager.GetActiveScene();
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		this.RequestBanner();
 		this.RequestInterstitial();
 		AdsCaller.showVideo = false;
@@ -146,10 +145,9 @@ public class AdsCaller : MonoBehaviour
 
 	private void RequestBanner()
 	{
-		string adUnitId = this.bannerid;
 		// Each call builds a new BannerView at the bottom of the screen with the standard banner
 		// size.
-		this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+		this.bannerView = new BannerView(this.bannerid, AdSize.Banner, AdPosition.Bottom);
 		bannerView.OnAdLoaded += this.HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
 		bannerView.OnAdOpening += this.HandleAdOpened;
@@ -161,8 +159,7 @@ public class AdsCaller : MonoBehaviour
 
 	private void RequestInterstitial()
 	{
-		string adUnitId = this.interstitialID;
-		this.interstitial = new InterstitialAd(adUnitId);
+		this.interstitial = new InterstitialAd(this.interstitialID);
 		interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
 		interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;
 		interstitial.OnAdOpening += this.HandleInterstitialOpened;
