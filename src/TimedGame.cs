@@ -13,8 +13,8 @@ public class TimedGame : MonoBehaviour
     private float time;
     private float timeamnt = 30f;
     public List<string> Result = new List<string>();
-    private int ak;
-    private int bk;
+    private int Score;
+    private int BestScore;
     [SerializeField]
     private string[] AllAnswers;
     public Text[] displayed;
@@ -118,11 +118,11 @@ public class TimedGame : MonoBehaviour
         // Answers are used in order from index 0, and each win advances the index by one, back to 0
         // after the last.
         QuestionIndex = (QuestionIndex + 1) % AllAnswers.Length;
-        ak++;
-        // ak rises by one per win, so bk always ends equal to ak. Neither is saved.
-        if(bk < ak)
+        Score++;
+        // Score rises by one per win, so BestScore always ends equal to Score. Neither is saved.
+        if(BestScore < Score)
         {
-            bk++;
+            BestScore++;
         }
         // A win adds 4 seconds, capped at 30; for example, 28 becomes 30.
         if(time>30)
@@ -177,8 +177,8 @@ public class TimedGame : MonoBehaviour
                 danger.SetActive(false);
             }
         }
-        scores.text = ak + " ";
-        Bestes.text = bk + " ";
+        scores.text = Score + " ";
+        Bestes.text = BestScore + " ";
     }
     void LateUpdate()
     {

@@ -76,11 +76,11 @@ public class fivespelling : MonoBehaviour
 
 	public Color[] mycolors;
 
-	public static int ak;
+	public static int Score;
 
-	public static int bk;
+	public static int BestScore;
 
-	public static string bestscoresfive = "bestscoresfivespelling";
+	public static string BestScoreKey = "bestscoresfivespelling";
 
 	[SerializeField]
 	private string[] AllAnswers;
@@ -110,18 +110,18 @@ public class fivespelling : MonoBehaviour
 	private void Start()
 	{
 		this.adscounter = 0;
-		fivespelling.ak = 0;
+		fivespelling.Score = 0;
 		this.StartANewGame();
 	}
 
 	private void Update()
 	{
 		print("ads counter " + this.adscounter);
-		this.scores.text = fivespelling.ak + string.Empty;
-		// bestscoresfive is used as the PlayerPrefs key; GetInt returns 0 when that key has never
+		this.scores.text = fivespelling.Score + string.Empty;
+		// BestScoreKey is used as the PlayerPrefs key; GetInt returns 0 when that key has never
 		// been saved.
-		fivespelling.bk = PlayerPrefs.GetInt(fivespelling.bestscoresfive);
-		this.Bestes.text = fivespelling.bk + " ";
+		fivespelling.BestScore = PlayerPrefs.GetInt(fivespelling.BestScoreKey);
+		this.Bestes.text = fivespelling.BestScore + " ";
 		this.Life.text = this.Chance + " ";
 	}
 
@@ -264,11 +264,11 @@ public class fivespelling : MonoBehaviour
 		}
 		this.youwin.SetActive(true);
 		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
-		ak++;
-		if (bk < ak)
+		Score++;
+		if (BestScore < Score)
 		{
-			bk = ak;
-			PlayerPrefs.SetInt(bestscoresfive, bk);
+			BestScore = Score;
+			PlayerPrefs.SetInt(BestScoreKey, BestScore);
 		}
 		yield return new WaitForSeconds(1f);
 		// adscounter counts rounds started, so the rewarded-style ad comes after more than 14
@@ -427,7 +427,7 @@ public class fivespelling : MonoBehaviour
 	/// </summary>
 	public void retryies()
 	{
-		fivespelling.ak = 0;
+		fivespelling.Score = 0;
 		this.Result.Clear();
 		this.ResetDisplay();
 		this.buttonsoff.SetActive(true);

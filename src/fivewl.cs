@@ -56,11 +56,11 @@ public class fivewl : MonoBehaviour
 
 	public Color[] mycolors;
 
-	public static int ak;
+	public static int Score;
 
-	public static int bk;
+	public static int BestScore;
 
-	public static string bestscoresfive = "bestscoresfive";
+	public static string BestScoreKey = "bestscoresfive";
 
 	[SerializeField]
 	private string[] AllAnswers;
@@ -174,11 +174,11 @@ public class fivewl : MonoBehaviour
 		this.fillcircle.fillAmount += 12f;
 		this.time += 5f;
 		this.QuestionIndex = UnityEngine.Random.Range(0, this.AllAnswers.Length);
-		ak += 3;
-		if (bk < ak)
+		Score += 3;
+		if (BestScore < Score)
 		{
-			bk = ak;
-			PlayerPrefs.SetInt(bestscoresfive, bk);
+			BestScore = Score;
+			PlayerPrefs.SetInt(BestScoreKey, BestScore);
 		}
 		// Caps the bonus so the clock never goes above the 45-second start; for example 43 + 5
 		// gives 45.
@@ -230,7 +230,7 @@ public class fivewl : MonoBehaviour
 
 	private void Start()
 	{
-		fivewl.ak = 0;
+		fivewl.Score = 0;
 		this.time = this.timeamnt;
 		this.StartANewGame();
 	}
@@ -255,9 +255,9 @@ public class fivewl : MonoBehaviour
 				this.danger.SetActive(false);
 			}
 		}
-		this.scores.text = fivewl.ak + string.Empty;
-		fivewl.bk = PlayerPrefs.GetInt(fivewl.bestscoresfive);
-		this.Bestes.text = fivewl.bk + " ";
+		this.scores.text = fivewl.Score + string.Empty;
+		fivewl.BestScore = PlayerPrefs.GetInt(fivewl.BestScoreKey);
+		this.Bestes.text = fivewl.BestScore + " ";
 	}
 
 	/// <summary>
@@ -345,7 +345,7 @@ public class fivewl : MonoBehaviour
 	public void retryies()
 	{
 		this.RetryCounter++;
-		fivewl.ak = 0;
+		fivewl.Score = 0;
 		this.timeamnt = 45f;
 		this.time = this.timeamnt;
 		this.Result.Clear();

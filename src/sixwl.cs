@@ -12,9 +12,9 @@ public class sixwl : MonoBehaviour
 
     private int RetryCounter ;
 
-    public static int ak;
-    public static int bk;
-    public static string bestscoresfive = "bestscoressix";
+    public static int Score;
+    public static int BestScore;
+    public static string BestScoreKey = "bestscoressix";
 
     [SerializeField] private string[] AllAnswers;
 
@@ -187,13 +187,13 @@ public class sixwl : MonoBehaviour
 
         time = time + 4f;
         QuestionIndex = Random.Range(0, AllAnswers.Length);
-        ak = ak + 5;
+        Score = Score + 5;
 
         // The best score is saved only when this round's score passes it.
-        if (bk < ak)
+        if (BestScore < Score)
         {
-            bk = ak;
-            PlayerPrefs.SetInt(bestscoresfive, bk);
+            BestScore = Score;
+            PlayerPrefs.SetInt(BestScoreKey, BestScore);
             
         }
 
@@ -272,7 +272,7 @@ public class sixwl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        ak = 0;
+        Score = 0;
 
         time = timeamnt;
 
@@ -311,11 +311,11 @@ public class sixwl : MonoBehaviour
 
         }
 
-        scores.text = ak + string.Empty;
-        // The best score is re-read from PlayerPrefs every frame, so bk shows the saved value
-        // rather than only the in-memory one.
-        bk = PlayerPrefs.GetInt(bestscoresfive);
-        Bestes.text = bk +  " ";
+        scores.text = Score + string.Empty;
+        // The best score is re-read from PlayerPrefs every frame, so BestScore shows the saved
+        // value rather than only the in-memory one.
+        BestScore = PlayerPrefs.GetInt(BestScoreKey);
+        Bestes.text = BestScore +  " ";
 
 
     }
@@ -416,7 +416,7 @@ public class sixwl : MonoBehaviour
     public void retryies()
     {
         RetryCounter++;
-        ak = 0;
+        Score = 0;
         timeamnt = 30;
         time = timeamnt;
         Result.Clear();

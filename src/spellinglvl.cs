@@ -53,7 +53,7 @@ public class spellinglvl : MonoBehaviour
     public Color[] mycolors; 
     public static int Score ; //scores
     public static int BestScore;
-    public static string  bestscoresfive = "bestscoresspelling";
+    public static string  BestScoreKey = "bestscoresspelling";
     private int Chance=4;
     List<string> answerrLetters = new List<string>();
 
@@ -78,7 +78,7 @@ public class spellinglvl : MonoBehaviour
         scores.text = Score + string.Empty;
         // Re-read every frame, so BestScore always holds the stored value when waitingwin compares
         // against it. PlayerPrefs returns 0 for a key that has never been saved.
-        BestScore = PlayerPrefs.GetInt(bestscoresfive);
+        BestScore = PlayerPrefs.GetInt(BestScoreKey);
         Bestes.text = BestScore + " ";
         Life.text = Chance + " ";
     }
@@ -214,7 +214,7 @@ public class spellinglvl : MonoBehaviour
         if (BestScore < Score)
         {
             BestScore = Score;
-            PlayerPrefs.SetInt(bestscoresfive, BestScore);
+            PlayerPrefs.SetInt(BestScoreKey, BestScore);
         }
         yield return new WaitForSeconds(1f);
         // A video is requested once more than 14 words have been dealt since the last reset.
