@@ -38,21 +38,21 @@ public class TimedGame : MonoBehaviour
     public Color[] mycolors;
     private void StartANewGame()
     {
-        string Bnswer = AllAnswers[QuestionIndex];
+        string answer = AllAnswers[QuestionIndex];
         List<int> gridposition = new List<int>() { 0, 1, 2, 3 };
-        List<int> bettons = new List<int>();
+        List<int> RandomIndices = new List<int>();
         for (int c = 0; c < 4; c++)
         {
             int randIndex = Random.Range(0, gridposition.Count);
             int randVal = gridposition[randIndex];
             gridposition.RemoveAt(randIndex);
-            bettons.Add(randVal);
+            RandomIndices.Add(randVal);
         }
         // Letters go onto buttons in the shuffled order. AllButtons must be at least as long as
         // the answer.
-        for (int i = 0; i < Bnswer.Length; i++)
+        for (int i = 0; i < answer.Length; i++)
         {
-            AllButtons[i].SetButtonProperty(Bnswer[bettons[i]].ToString(), 0);
+            AllButtons[i].SetButtonProperty(answer[RandomIndices[i]].ToString(), 0);
         }
     }
     private void ResetDisplay()
@@ -88,9 +88,9 @@ public class TimedGame : MonoBehaviour
         if (Result.Count >= 4)
         {
             string Answertoget = string.Empty;
-            foreach (string rlt in Result)
+            foreach (string letter in Result)
             {
-                Answertoget = Answertoget + rlt;
+                Answertoget = Answertoget + letter;
             }
             if (AllAnswers[QuestionIndex] == Answertoget)
             {
@@ -165,8 +165,8 @@ public class TimedGame : MonoBehaviour
             timeText.text = string.Empty + time.ToString("00.00");
             // This maps elapsed time to colours 0–3: 30 s gives 0, 20 s gives 1.33, which becomes
             // 1, and 0.1 s gives 3.99, which becomes 3. mycolors needs four entries.
-            float valued = (30 - time) / 7.5f;
-            fillcircle.color = mycolors[(int)valued];
+            float colorstep = (30 - time) / 7.5f;
+            fillcircle.color = mycolors[(int)colorstep];
 
             if (time <= 5)
             {

@@ -77,10 +77,10 @@ public class fivewl : MonoBehaviour
 
 	private void StartANewGame()
 	{
-		string text = this.AllAnswers[this.QuestionIndex];
+		string answer = this.AllAnswers[this.QuestionIndex];
 		// Shuffles positions 0 to 4, so each answer must be exactly five letters and AllButtons
 		// must hold five tiles.
-		List<int> list = new List<int>
+		List<int> myIndexes = new List<int>
 		{
 			0,
 			1,
@@ -88,28 +88,27 @@ public class fivewl : MonoBehaviour
 			3,
 			4
 		};
-		List<int> list2 = new List<int>();
+		List<int> RandomIndices = new List<int>();
 		for (int i = 0; i < 5; i++)
 		{
-			int index = UnityEngine.Random.Range(0, list.Count);
-			int item = list[index];
-			list.RemoveAt(index);
-			list2.Add(item);
+			int index = UnityEngine.Random.Range(0, myIndexes.Count);
+			int item = myIndexes[index];
+			myIndexes.RemoveAt(index);
+			RandomIndices.Add(item);
 		}
-		for (int j = 0; j < text.Length; j++)
+		for (int j = 0; j < answer.Length; j++)
 		{
-			this.AllButtons[j].SetButtonProperty(text[list2[j]].ToString(), 0);
+			this.AllButtons[j].SetButtonProperty(answer[RandomIndices[j]].ToString(), 0);
 		}
-		for (int k = 0; k < text.Length; k++)
+		for (int k = 0; k < answer.Length; k++)
 		{
-			this.fivesres[k].text = text[k].ToString();
+			this.fivesres[k].text = answer[k].ToString();
 		}
 	}
 
 	private void ResetDisplay()
 	{
-		Text[] array = this.displayed;
-		foreach (Text text in array)
+		foreach (Text text in this.displayed)
 		{
 			text.text = string.Empty;
 		}
@@ -141,12 +140,12 @@ public class fivewl : MonoBehaviour
 		// same word.
 		if (this.Result.Count >= 5)
 		{
-			string text = string.Empty;
-			foreach (string item in this.Result)
+			string result = string.Empty;
+			foreach (string letter in this.Result)
 			{
-				text += item;
+				result += letter;
 			}
-			if (this.AllAnswers[this.QuestionIndex] == text)
+			if (this.AllAnswers[this.QuestionIndex] == result)
 			{
 				base.StartCoroutine(this.waitingwin());
 			}
@@ -244,8 +243,8 @@ public class fivewl : MonoBehaviour
 			this.timeText.text = string.Empty + this.time.ToString("00.00");
 			// Maps elapsed time to a colour index: 0 at the start, 3 at about 10.5 seconds left,
 			// so mycolors needs at least seven entries.
-			float num = (45f - time) / 11.5f;
-			this.fillcircle.color = this.mycolors[(int)num];
+			float colorstep = (45f - time) / 11.5f;
+			this.fillcircle.color = this.mycolors[(int)colorstep];
 			if (this.time <= 5f)
 			{
 				this.danger.SetActive(true);

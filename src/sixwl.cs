@@ -142,9 +142,9 @@ public class sixwl : MonoBehaviour
         {
            
             string result = string.Empty;
-            foreach (string word in Result)
+            foreach (string letter in Result)
             {
-                result += word;
+                result += letter;
             }
 
             if (AllAnswers[QuestionIndex] == result)
@@ -292,8 +292,8 @@ public class sixwl : MonoBehaviour
             timeText.text = string.Empty + time.ToString("00.00");
             // The circle colour steps every 7.5 seconds. For example, at time 12 the step is
             // (30-12)/7.5 = 2.4, which picks mycolors[2].
-            float  myimages = (30-time)/7.5f;
-            fillcircle.color = mycolors[(int)myimages];
+            float  colorstep = (30-time)/7.5f;
+            fillcircle.color = mycolors[(int)colorstep];
             if (time <= 5)
             {
                
