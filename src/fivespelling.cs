@@ -132,99 +132,95 @@ public class fivespelling : MonoBehaviour
 	private void StartANewGame()
 	{
 		this.adscounter++;
-		string text = this.AllAnswers[this.QuestionIndex];
-		for (int i = 0; i < text.Length; i++)
+		string answer = this.AllAnswers[this.QuestionIndex];
+		for (int i = 0; i < answer.Length; i++)
 		{
-			this.fivespelresres[i].text = text[i].ToString();
+			this.fivespelresres[i].text = answer[i].ToString();
 		}
-		List<string> list = new List<string>();
-		string text2 = this.alphabetx;
-		for (int j = 0; j < text2.Length; j++)
+		List<string> decoys = new List<string>();
+		for (int j = 0; j < this.alphabetx.Length; j++)
 		{
-			list.Add(text2[j].ToString());
+			decoys.Add(this.alphabetx[j].ToString());
 		}
-		List<string> list2 = new List<string>();
-		foreach (char letter in text)
+		List<string> distinctLetters = new List<string>();
+		foreach (char letter in answer)
 		{
-			string text3 = letter.ToString();
-			if (!list2.Contains(text3))
+			string sample = letter.ToString();
+			if (!distinctLetters.Contains(sample))
 			{
-				list2.Add(text3);
+				distinctLetters.Add(sample);
 			}
 			// answerrLetters keeps every letter in order, duplicates included; it lets a picked
 			// letter be mapped back to a slot.
-			this.answerrLetters.Add(text3);
+			this.answerrLetters.Add(sample);
 		}
-		List<string> list3 = new List<string>();
-		int count = list2.Count;
-		for (int k = 0; k < count; k++)
+		List<string> randomletters = new List<string>();
+		for (int k = 0; k < distinctLetters.Count; k++)
 		{
 			// Removing the word's letters from the alphabet ensures no decoy is also a correct
 			// answer.
-			if (list.Contains(list2[k]))
+			if (decoys.Contains(distinctLetters[k]))
 			{
-				list.Remove(list2[k]);
+				decoys.Remove(distinctLetters[k]);
 			}
 		}
-		// Two distinct letters are hidden; list2 keeps the letters that stay visible.
+		// Two distinct letters are hidden; distinctLetters keeps the letters that stay visible.
 		for (int l = 0; l < 2; l++)
 		{
-			int index = UnityEngine.Random.Range(0, list2.Count);
-			list3.Add(list2[index]);
-			this.missings.Add(list2[index]);
-			list2.RemoveAt(index);
+			int randomIndex = UnityEngine.Random.Range(0, distinctLetters.Count);
+			randomletters.Add(distinctLetters[randomIndex]);
+			this.missings.Add(distinctLetters[randomIndex]);
+			distinctLetters.RemoveAt(randomIndex);
 		}
-		// list4 is the same list as list2, not a copy, so the Add below changes it.
-		List<string> list4 = list2;
 		for (int m = 0; m < 5; m++)
 		{
-			int index2 = UnityEngine.Random.Range(0, list.Count);
-			list3.Add(list[index2]);
-			list.RemoveAt(index2);
+			int randomIndex = UnityEngine.Random.Range(0, decoys.Count);
+			randomletters.Add(decoys[randomIndex]);
+			decoys.RemoveAt(randomIndex);
 		}
-		List<string> list5 = new List<string>();
-		int num = 0;
-		int count2 = list3.Count;
-		// Draws from list3 until it is empty, shuffling the two hidden letters and five decoys
-		// into one 2 + 5 = 7 order.
-		while (num < count2)
+		List<string> randombuttons = new List<string>();
+		int drawn = 0;
+		int leng = randomletters.Count;
+		// Draws from randomletters until it is empty, shuffling the two hidden letters and five
+		// decoys into one 2 + 5 = 7 order.
+		while (drawn < leng)
 		{
-			int index3 = UnityEngine.Random.Range(0, list3.Count);
-			list5.Add(list3[index3]);
-			list3.RemoveAt(index3);
-			num++;
+			int randomIndex = UnityEngine.Random.Range(0, randomletters.Count);
+			randombuttons.Add(randomletters[randomIndex]);
+			randomletters.RemoveAt(randomIndex);
+			drawn++;
 		}
 		// Needs AllButtons to hold at most seven tiles, matching the seven shuffled letters.
 		for (int n = 0; n < this.AllButtons.Length; n++)
 		{
-			this.AllButtons[n].SetButtonProperty(list5[n], 0);
+			this.AllButtons[n].SetButtonProperty(randombuttons[n], 0);
 		}
-		int num2 = 0;
+		int index = 0;
 		this.missingletterindexs.Clear();
-		foreach (char letter2 in text)
+		foreach (char letter in answer)
 		{
-			string strs = letter2.ToString();
-			string text5 = string.Empty;
-			// The first time a hidden letter appears it is blanked and then added to list4, so a
-			// repeat of it is shown. For LEVEL with E hidden, slot 1 is blank and slot 3 shows E.
-			if (list4.Contains(strs))
+			string sample = letter.ToString();
+			string replacetxt = string.Empty;
+			// The first time a hidden letter appears it is blanked and then added to
+			// distinctLetters, so a repeat of it is shown. For LEVEL with E hidden, slot 1 is blank
+			// and slot 3 shows E.
+			if (distinctLetters.Contains(sample))
 			{
-				text5 = strs;
+				replacetxt = sample;
 			}
 			else
 			{
-				this.missingletterindexs.Add(num2);
-				list4.Add(strs);
+				this.missingletterindexs.Add(index);
+				distinctLetters.Add(sample);
 			}
-			this.displayed[num2].text = text5;
-			num2++;
+			this.displayed[index].text = replacetxt;
+			index++;
 		}
 	}
 
 	private void ResetDisplay()
 	{
-		Text[] array = this.displayed;
-		foreach (Text text in array)
+		foreach (Text text in this.displayed)
 		{
 			text.text = string.Empty;
 		}

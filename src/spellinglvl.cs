@@ -86,52 +86,48 @@ public class spellinglvl : MonoBehaviour
     {       
         // Counts words dealt. The ad checks in waitingwin and waitinglose reset it.
         adscounter++;
-        string In = AllAnswers[QuestionIndex];
-        for (int k = 0; k < In.Length; k++)
+        string answer = AllAnswers[QuestionIndex];
+        for (int k = 0; k < answer.Length; k++)
         {
-            spellres[k].text = In[k].ToString();
+            spellres[k].text = answer[k].ToString();
         }
-        List<string> alphatobett = new List<string>();
+        List<string> decoys = new List<string>();
         foreach (char letter in alphabetx)
         {
-            alphatobett.Add(letter.ToString());
+            decoys.Add(letter.ToString());
         }
-        List<string> answerbett = new List<string>();
-        foreach (char letter in In)
+        List<string> distinctLetters = new List<string>();
+        foreach (char letter in answer)
         {
-            if (!answerbett.Contains(letter.ToString()))
+            if (!distinctLetters.Contains(letter.ToString()))
             {
-                answerbett.Add(letter.ToString());
+                distinctLetters.Add(letter.ToString());
             }
             answerrLetters.Add(letter.ToString());
         }
         List<string> randomletters = new List<string>();
-        int lengtha = answerbett.Count;
-        for (int i=0; i < lengtha ; i++)
+        for (int i=0; i < distinctLetters.Count ; i++)
         {
-            if(alphatobett.Contains(answerbett[i]))
-            { alphatobett.Remove(answerbett[i]); }
+            if(decoys.Contains(distinctLetters[i]))
+            { decoys.Remove(distinctLetters[i]); }
         }
         // Needs at least two distinct letters in the word. Random.Range(int, int) excludes its
         // upper bound, so the index stays valid.
         for (int k = 0; k < 2; k++)
         {
-            int randomIndex = UnityEngine.Random.Range(0, answerbett.Count);
-            randomletters.Add(answerbett[randomIndex]);
-            missings.Add(answerbett[randomIndex]);
-            answerbett.RemoveAt(randomIndex);
+            int randomIndex = UnityEngine.Random.Range(0, distinctLetters.Count);
+            randomletters.Add(distinctLetters[randomIndex]);
+            missings.Add(distinctLetters[randomIndex]);
+            distinctLetters.RemoveAt(randomIndex);
         }
-        // This is the same list as answerbett, not a copy. It holds the distinct letters that were
-        // not picked as missing.
-        List<string> allbetts = answerbett;
         // The decoy pool is alphabetx minus the word's letters and must hold at least six letters.
         // Two answers plus six decoys make eight letters, which is the most AllButtons can be
         // given.
         for (int i = 0; i < 6; i++)
         {
-            int randomIndex = UnityEngine.Random.Range(0, alphatobett.Count);
-            randomletters.Add(alphatobett[randomIndex]);
-            alphatobett.RemoveAt(randomIndex);
+            int randomIndex = UnityEngine.Random.Range(0, decoys.Count);
+            randomletters.Add(decoys[randomIndex]);
+            decoys.RemoveAt(randomIndex);
         }
         /// randomising the button of the letters
         List<string> randombuttons = new List<string>();
@@ -147,26 +143,26 @@ public class spellinglvl : MonoBehaviour
             AllButtons[i].SetButtonProperty(randombuttons[i],0);
         }
         /// to randomise the letters displayed
-        int indexx = 0;
+        int index = 0;
         missingletterindexs.Clear();
         // Only the first occurrence of each missing letter is blanked, because the letter is added
-        // to allbetts once it has been met. For "apple" with p and e missing, the display reads "a
-        // _ p l _".
-        foreach (char letter in In)
+        // to distinctLetters once it has been met. For "apple" with p and e missing, the display
+        // reads "a _ p l _".
+        foreach (char letter in answer)
         {
             string sample = letter.ToString();
             string replacetxt = string.Empty;
-            if (allbetts.Contains(sample))
+            if (distinctLetters.Contains(sample))
             {
                 replacetxt = sample;
             }
             else 
             {
-                missingletterindexs.Add(indexx);
-                allbetts.Add(sample);
+                missingletterindexs.Add(index);
+                distinctLetters.Add(sample);
             }
-            displayed[indexx].text = replacetxt;
-            indexx++;
+            displayed[index].text = replacetxt;
+            index++;
         }
     }
     private void ResetDisplay()
